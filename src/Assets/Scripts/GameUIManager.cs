@@ -7,6 +7,10 @@ using UnityEngine.SceneManagement;
 public class GameUIManager : MonoBehaviour
 {
     public ETCJoystick go_Joystick;
+    public GameObject m_left_btn;
+    public GameObject m_right_btn;
+    public GameObject m_left_btn_2;
+    public GameObject m_right_btn_2;
     public UILabel m_StarLabel;
     public UILabel m_TimeLabel;
     private GameObject m_GamePanel;

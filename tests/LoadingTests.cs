@@ -1,0 +1,16 @@
+using UnityEngine;
+using Xunit;
+
+public class LoadingTests
+{
+    [Fact]
+    public void LoadingScreenFillsOverTwoSeconds()
+    {
+        Play.Load("01");
+        Engine.Wait(1);
+        Assert.InRange(int.Parse(Play.Label("LoadText").TrimEnd('%')), 49, 50);
+        Assert.Equal(0.5f, GameObject.Find("LogoAndLoadBG").GetComponent<UISlider>().value, 2);
+        Engine.Wait(0.9f);
+        Assert.InRange(int.Parse(Play.Label("LoadText").TrimEnd('%')), 94, 95);
+    }
+}
