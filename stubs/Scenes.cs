@@ -18,6 +18,29 @@ static class Scenes
                 Label(ui, "Loading/LoadingLabel/LoadText");
                 Child(ui, "Loading/LogoAndLoadBG").AddComponent<UISlider>();
                 break;
+            case "Start":
+                Camera().AddComponent<StartUIListener>();
+                ui = Root("UI Root");
+                ui.AddComponent<StartUIManager>();
+                Label(ui, "StartPanel/StarLabel");
+                Label(ui, "StartPanel/Score/ScoreLabel ");
+                foreach (string name in new[] { "TapToPlay_btn", "Shop_btn", "Setup_btn", "Sound_btn", "SoundClose_btn" })
+                {
+                    Button(ui, "StartPanel/" + name);
+                }
+                Child(ui, "SelectShipPanel").AddComponent<SelectShip>();
+                Button(ui, "SelectShipPanel/SelectLeftBtn");
+                Button(ui, "SelectShipPanel/SelectRightBtn");
+                Child(ui, "ShopPanel").AddComponent<ShipShopUIManager>();
+                Button(ui, "ShopPanel/ShopLeftBtn");
+                Button(ui, "ShopPanel/ShopRightBtn");
+                Button(ui, "Home_btn");
+                Child(ui, "SetupPanel").AddComponent<Options>();
+                foreach (string name in new[] { "Close", "OptionsTitle/Sound/Sound_btn", "OptionsTitle/Sound/Sound_btn_Close", "OptionsTitle/Music/Music_btn", "OptionsTitle/Music/Music_btn_Close" })
+                {
+                    Button(ui, "SetupPanel/Window/" + name);
+                }
+                break;
             default:
                 throw new ArgumentException("scene '" + scene + "' is not in the build");
         }
@@ -36,7 +59,29 @@ static class Scenes
 
     static GameObject MakePrefab(string path, GameObject go)
     {
-        return null;
+        if (path == "UI/ShopItem")
+        {
+            go.AddComponent<ShipItem>();
+            Label(go, "ShopItemNameLable");
+            Label(go, "ShopItemSpeedIcon/ShopItemSpeedLable");
+            Label(go, "ShopItemRotateIcon/ShopItemRotateLable");
+            Label(go, "ShopPrice/ShopPriceLable");
+            Button(go, "ShopPrice/ShopPriceBG").gameObject.AddComponent<UISprite>();
+            Child(go, "ShopBoughtBG").SetActive(false);
+            Child(go, "ShipModel");
+        }
+        else if (!path.StartsWith("UI/ShipShopItemPrefabs/ShipItem_"))
+        {
+            return null;
+        }
+        return go;
+    }
+
+    static GameObject Camera()
+    {
+        GameObject go = Root("Main Camera");
+        go.AddComponent<AudioSource>();
+        return go;
     }
 
     static GameObject Root(string name)

@@ -6,22 +6,47 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// 玩家的一局: 新的存档目录, 加载场景, 读屏幕和存档
+// 玩家的一局: 新的存档目录, 加载场景(加载的一帧和第一帧), 读屏幕和存档
 static class Play
 {
     public static void Load(string scene)
     {
-        Application.persistentDataPath = Directory.CreateTempSubdirectory("game").FullName;
+        Folder();
+        Open(scene);
+    }
+
+    public static string Folder()
+    {
+        return Application.persistentDataPath = Directory.CreateTempSubdirectory("game").FullName;
+    }
+
+    public static void Open(string scene)
+    {
         Time.timeScale = 1;
         ETCInput.Hold(0, 0);
         UIPlaySound.heard.Clear();
         SceneManager.LoadScene(scene);
+        Engine.Frame();
         Engine.Frame();
     }
 
     public static string Label(string name)
     {
         return GameObject.Find(name).GetComponent<UILabel>().text;
+    }
+
+    public static bool Shown(string name)
+    {
+        return GameObject.Find(name) != null;
+    }
+
+    // 改存档, 如同上一局留下的
+    public static void Save(string file, string field, string value)
+    {
+        XmlDocument doc = new XmlDocument();
+        doc.Load(Path.Combine(Application.persistentDataPath, file));
+        doc.DocumentElement[field].InnerText = value;
+        doc.Save(Path.Combine(Application.persistentDataPath, file));
     }
 
     public static string Saved(string file, string field)

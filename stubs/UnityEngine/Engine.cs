@@ -167,10 +167,10 @@ namespace UnityEngine
             }
         }
 
-        // 点击: 鼠标按下一帧, 有启用碰撞体的同名激活物体才收到 onClick
+        // 点击: 鼠标按下一帧, 有启用碰撞体的同名激活物体才收到 onClick; 同名的取最上层(最后创建)的
         public static bool Click(string name)
         {
-            clicked = Active().Find(go => go.name == name && go.GetComponent<BoxCollider>() != null && go.GetComponent<BoxCollider>().enabled);
+            clicked = Active().FindLast(go => go.name == name && go.GetComponent<BoxCollider>() != null && go.GetComponent<BoxCollider>().enabled);
             bool found = clicked != null;
             mouseDown = true;
             Frame();
