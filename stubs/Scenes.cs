@@ -41,6 +41,50 @@ static class Scenes
                     Button(ui, "SetupPanel/Window/" + name);
                 }
                 break;
+            case "Game":
+                GameObject camera = Camera();
+                camera.AddComponent<UIPlaySound>();
+                camera.AddComponent<CameraFollow>();
+                camera.AddComponent<GameUIListener>();
+                camera.AddComponent<ScenesJump>();
+                Root("Joystick").AddComponent<ETCJoystick>();
+                ui = Root("UI Root");
+                ui.AddComponent<GameUIManager>();
+                Label(ui, "GamePanel/StarLabel");
+                Label(ui, "GamePanel/TimeLabel");
+                Child(ui, "GamePanel/Pause").AddComponent<Pause>();
+                Button(ui, "GamePanel/Pause/Pause_btn");
+                Button(ui, "GamePanel/Pause/Play_btn");
+                Child(ui, "GoldFishSilder").AddComponent<GoldFishSilder>();
+                Child(ui, "GoldFishSilder/BG").AddComponent<UISlider>();
+                Child(ui, "HPSilder/HPBG").AddComponent<UISlider>();
+                Child(ui, "BuffPanel").AddComponent<PlayerBuffsManager>();
+                Label(ui, "BuffPanel/Buffs/SpeedBuffIcon/SpeedBuffTimeLabel");
+                Label(ui, "BuffPanel/Buffs/RoateBuffIcon/RotateBuffTimeLabel");
+                Child(ui, "AddScorePanel");
+                Child(ui, "EndPanel").AddComponent<UIPlaySound>();
+                Button(ui, "EndPanel/Again_btn");
+                Label(ui, "EndPanel/ThisScoreLabel");
+                Label(ui, "EndPanel/SmallStarLabel");
+                Label(ui, "EndPanel/SmallTimeLabel");
+                Root("AddHP").AddComponent<UIPlaySound>();
+                Root("Damage").AddComponent<UIPlaySound>();
+                Root("GameManager").AddComponent<GameManager>();
+                Root("MissileManager").AddComponent<MissileManager>();
+                Root("RewardManager").AddComponent<RewardManager>();
+                // 鱼的出生点在场地四角附近, 船从中间出发
+                Place(Root("StartCreat"), "startCreat", new Vector3(-450, 0, -300), 0);
+                Place(Root("StartCreat"), "startCreat", new Vector3(550, 0, -300), 0);
+                Place(Root("CreatMissile"), "CreatMissile", new Vector3(-500, 0, 400), 0);
+                Place(Root("CreatMissile"), "CreatMissile", new Vector3(600, 0, 400), 0);
+                Place(Root("CreatMissile"), "CreatMissile", new Vector3(-500, 0, -330), 0);
+                Place(Root("CreatMissile"), "CreatMissile", new Vector3(600, 0, -330), 0);
+                // 墙在奖励出现的范围 (x -579..662, z -383..453) 之外
+                Place(Root("Wall"), "wall", new Vector3(-640, 0, 35), 40).size = new Vector3(40, 200, 1000);
+                Place(Root("Wall"), "wall", new Vector3(720, 0, 35), 40).size = new Vector3(40, 200, 1000);
+                Place(Root("Wall"), "wall", new Vector3(41, 0, -440), 40).size = new Vector3(1400, 200, 40);
+                Place(Root("Wall"), "wall", new Vector3(41, 0, 510), 40).size = new Vector3(1400, 200, 40);
+                break;
             default:
                 throw new ArgumentException("scene '" + scene + "' is not in the build");
         }
@@ -59,7 +103,34 @@ static class Scenes
 
     static GameObject MakePrefab(string path, GameObject go)
     {
-        if (path == "UI/ShopItem")
+        if (path.StartsWith("Player/Ship_"))
+        {
+            Place(go, "Player", Vector3.zero, 40);
+            go.AddComponent<PlayerController>();
+            Child(go, "Trail").AddComponent<TrailRenderer>();
+        }
+        else if (path == "Enemy/Fish")
+        {
+            Place(go, "missile", Vector3.zero, 40);
+            go.AddComponent<Enemy>();
+            go.AddComponent<UIPlaySound>();
+        }
+        else if (path == "Enemy/GoldFish")
+        {
+            Place(go, "goldFish", Vector3.zero, 40);
+            go.AddComponent<GoldFish>();
+        }
+        else if (path == "Award/icecream" || path == "Award/banana" || path == "Award/candy" || path == "Award/heart")
+        {
+            string[] tags = { "reward", "speedBuff", "rotateBuff", "hp" };
+            Place(go, tags[Array.IndexOf(new[] { "icecream", "banana", "candy", "heart" }, go.name)], Vector3.zero, 40);
+            go.AddComponent<Reward>();
+        }
+        else if (path == "UI/AddScoreLabel" || path == "UI/AddBuffLabel" || path == "UI/HPLabel" || path == "UI/FishCommunityTitle")
+        {
+            go.AddComponent<UILabel>();
+        }
+        else if (path == "UI/ShopItem")
         {
             go.AddComponent<ShipItem>();
             Label(go, "ShopItemNameLable");
@@ -70,11 +141,25 @@ static class Scenes
             Child(go, "ShopBoughtBG").SetActive(false);
             Child(go, "ShipModel");
         }
-        else if (!path.StartsWith("UI/ShipShopItemPrefabs/ShipItem_"))
+        else if (!path.StartsWith("UI/ShipShopItemPrefabs/ShipItem_") && !path.StartsWith("Effect/"))
         {
             return null;
         }
         return go;
+    }
+
+    // 场地里的物体: 标签, 位置, 碰撞体约 40 见方 (0 为没有碰撞体)
+    static BoxCollider Place(GameObject go, string tag, Vector3 position, float size)
+    {
+        go.tag = tag;
+        go.GetComponent<Transform>().position = position;
+        if (size == 0)
+        {
+            return null;
+        }
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.size = new Vector3(size, size, size);
+        return box;
     }
 
     static GameObject Camera()

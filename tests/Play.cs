@@ -30,6 +30,37 @@ static class Play
         Engine.Frame();
     }
 
+    // 在开始界面点开始, 走到游戏的第一帧
+    public static void StartGame()
+    {
+        Engine.Click("TapToPlay_btn");
+        Engine.Frame();
+    }
+
+    public static Transform Ship()
+    {
+        GameObject ship = GameObject.FindGameObjectWithTag("Player");
+        return ship == null ? null : ship.GetComponent<Transform>();
+    }
+
+    // 玩家绕场地中心转大圈躲鱼, 直到时间到 (true) 或船没了 (false)
+    public static bool Circle(float seconds)
+    {
+        for (int frame = 0; frame < seconds / Engine.FrameTime; frame++)
+        {
+            if (Ship() == null)
+            {
+                return false;
+            }
+            Vector3 p = Ship().position - new Vector3(40, 0, 35);
+            float r = p.magnitude;
+            float outward = (360 - r) / 100 / r;
+            ETCInput.Hold(-p.z / r + p.x * outward, p.x / r + p.z * outward);
+            Engine.Frame();
+        }
+        return true;
+    }
+
     public static string Label(string name)
     {
         return GameObject.Find(name).GetComponent<UILabel>().text;

@@ -34,6 +34,8 @@ public class StartScreenTests
         Play.Save("SaveData.xml", "HeightScore", "120");
         Play.Open("Start");
         Assert.Equal("120", Play.Label("ScoreLabel "));
+        Engine.Click("TapToPlay_btn");
+        Assert.Equal("Game", Engine.SceneName);
     }
 
     [Fact]
