@@ -19,6 +19,7 @@ public class MissileManager : MonoBehaviour
         go_PlayerController.ShowTips(go_PlayerController.m_FishCommunity, "红鲤鱼来袭!", pos);
         Invoke("StartCreatFish", 2.0f);
         InvokeRepeating("RandomCreat", 1f, 5f);
+        InvokeRepeating("CreatFishCommunity", 30f, 30f);
 	}
 
     void StartCreatFish()

@@ -77,8 +77,8 @@ static class Scenes
                 Place(Root("StartCreat"), "startCreat", new Vector3(550, 0, -300), 0);
                 Place(Root("CreatMissile"), "CreatMissile", new Vector3(-500, 0, 400), 0);
                 Place(Root("CreatMissile"), "CreatMissile", new Vector3(600, 0, 400), 0);
-                Place(Root("CreatMissile"), "CreatMissile", new Vector3(-500, 0, -330), 0);
-                Place(Root("CreatMissile"), "CreatMissile", new Vector3(600, 0, -330), 0);
+                Place(Root("CreatMissile"), "CreatMissile", new Vector3(-520, 0, 40), 0);
+                Place(Root("CreatMissile"), "CreatMissile", new Vector3(620, 0, 40), 0);
                 // 墙在奖励出现的范围 (x -579..662, z -383..453) 之外
                 Place(Root("Wall"), "wall", new Vector3(-640, 0, 35), 40).size = new Vector3(40, 200, 1000);
                 Place(Root("Wall"), "wall", new Vector3(720, 0, 35), 40).size = new Vector3(40, 200, 1000);

@@ -44,11 +44,7 @@ public class GameTests
     {
         Play.Load("Start");
         Play.StartGame();
-        // 躲鱼一分钟不容易: 没活过一分钟就再来一局
-        for (int game = 0; game < 10 && !Play.Circle(65.1f); game++)
-        {
-            Play.Open("Game");
-        }
+        Assert.True(Play.Circle(65.1f));
         Assert.Equal("1:5", Play.Label("TimeLabel"));
     }
 

@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// 玩家的一局: 新的存档目录, 加载场景(加载的一帧和第一帧), 读屏幕和存档
+// 玩家的一局: 新的存档目录, 加载场景(加载的一帧和第一帧, 随机数每局相同), 读屏幕和存档
 static class Play
 {
     public static void Load(string scene)
@@ -23,6 +23,7 @@ static class Play
     public static void Open(string scene)
     {
         Time.timeScale = 1;
+        Random.InitState(1);
         ETCInput.Hold(0, 0);
         UIPlaySound.heard.Clear();
         SceneManager.LoadScene(scene);
@@ -43,7 +44,7 @@ static class Play
         return ship == null ? null : ship.GetComponent<Transform>();
     }
 
-    // 玩家绕场地中心转大圈躲鱼, 直到时间到 (true) 或船没了 (false)
+    // 玩家绕场地中心转大圈躲鱼, 把追来的鱼引到一起相撞; 直到时间到 (true) 或船没了 (false)
     public static bool Circle(float seconds)
     {
         for (int frame = 0; frame < seconds / Engine.FrameTime; frame++)
@@ -52,6 +53,11 @@ static class Play
             {
                 return false;
             }
+            GameObject[] fish = GameObject.FindGameObjectsWithTag("missile");
+            if (fish.Length >= 2)
+            {
+                Meet(fish[0], fish[1]);
+            }
             Vector3 p = Ship().position - new Vector3(40, 0, 35);
             float r = p.magnitude;
             float outward = (360 - r) / 100 / r;
@@ -59,6 +65,18 @@ static class Play
             Engine.Frame();
         }
         return true;
+    }
+
+    public static void Meet(GameObject fish, GameObject other)
+    {
+        fish.GetComponent<Transform>().position = other.GetComponent<Transform>().position;
+    }
+
+    // 把场上这个标签的东西放到船上, 吃掉它
+    public static void Take(string tag)
+    {
+        GameObject.FindGameObjectWithTag(tag).GetComponent<Transform>().position = Ship().position;
+        Engine.Frame();
     }
 
     public static string Label(string name)

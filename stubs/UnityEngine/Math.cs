@@ -232,7 +232,12 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random s_random = new System.Random();
+        static System.Random s_random = new System.Random();
+
+        public static void InitState(int seed)
+        {
+            s_random = new System.Random(seed);
+        }
 
         // 不含最大值
         public static int Range(int min, int max)
