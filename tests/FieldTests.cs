@@ -10,11 +10,6 @@ public class FieldTests
         return GameObject.Find("UI Root").GetComponent<GameUIManager>();
     }
 
-    static float Slider(string name)
-    {
-        return GameObject.Find(name).GetComponent<UISlider>().value;
-    }
-
     static GameObject[] Fish()
     {
         return GameObject.FindGameObjectsWithTag("missile");
@@ -112,7 +107,7 @@ public class FieldTests
         Play.StartGame();
         Engine.Wait(1.5f);
         Play.Take("missile");
-        Assert.Equal(0.4f, Slider("HPBG"), 3);
+        Assert.Equal(0.4f, Play.Slider("HPBG"), 3);
         Assert.Equal("-1", Play.Label("HPLabel(Clone)"));
         Assert.Contains("Damage", UIPlaySound.heard);
         Engine.Wait(2);
@@ -121,7 +116,7 @@ public class FieldTests
         Play.Save("Options.xml", "Sound", "1");
         UIPlaySound.heard.Clear();
         Play.Take("missile");
-        Assert.Equal(0.2f, Slider("HPBG"), 3);
+        Assert.Equal(0.2f, Play.Slider("HPBG"), 3);
         Assert.DoesNotContain("Damage", UIPlaySound.heard);
         Play.Take("missile");
         Assert.Null(Play.Ship());
@@ -145,16 +140,16 @@ public class FieldTests
         Assert.InRange(at.z, -383, 453);
 
         int money = int.Parse(Play.Label("StarLabel"));
-        float slider = Slider("BG");
+        float slider = Play.Slider("BG");
         Play.Take("reward");
         Assert.Equal((money + 1).ToString(), Play.Saved("SaveData.xml", "GoldCount"));
         Assert.Equal(1, Panel().Star);
-        Assert.Equal(slider + 0.01f, Slider("BG"), 3);
+        Assert.Equal(slider + 0.01f, Play.Slider("BG"), 3);
         Assert.Equal("+1", Play.Label("AddScoreLabel(Clone)"));
         Assert.Contains("Main Camera", UIPlaySound.heard);
         Play.Take("speedBuff");
         Assert.Equal((money + 6).ToString(), Play.Saved("SaveData.xml", "GoldCount"));
-        Assert.Equal(slider + 0.06f, Slider("BG"), 3);
+        Assert.Equal(slider + 0.06f, Play.Slider("BG"), 3);
         Assert.Equal("加速!", Play.Label("AddBuffLabel(Clone)"));
         Play.Take("rotateBuff");
         Assert.Equal((money + 11).ToString(), Play.Saved("SaveData.xml", "GoldCount"));
@@ -167,9 +162,9 @@ public class FieldTests
         Assert.Single(GameObject.FindGameObjectsWithTag("rotateBuff"));
         Assert.True(Play.Circle(10));
         Assert.Single(GameObject.FindGameObjectsWithTag("hp"));
-        float hp = Slider("HPBG");
+        float hp = Play.Slider("HPBG");
         Play.Take("hp");
-        Assert.Equal(Math.Min(1, hp + 0.2f), Slider("HPBG"), 3);
+        Assert.Equal(Math.Min(1, hp + 0.2f), Play.Slider("HPBG"), 3);
         Assert.Contains("AddHP", UIPlaySound.heard);
     }
 
@@ -221,9 +216,9 @@ public class FieldTests
         Play.Take("goldFish");
         Assert.Equal("5两重", Play.Label("AddBuffLabel(Clone)"));
         Assert.Equal(money.ToString(), Play.Saved("SaveData.xml", "GoldCount"));
-        Assert.Equal(0.005f, Slider("BG"), 4);
+        Assert.Equal(0.005f, Play.Slider("BG"), 4);
         Engine.Press(KeyCode.A);
-        Assert.Equal(0.015f, Slider("BG"), 4);
+        Assert.Equal(0.015f, Play.Slider("BG"), 4);
 
         Engine.Wait(4);
         Play.Meet(Fish()[0], Fish()[1]);
@@ -233,7 +228,7 @@ public class FieldTests
         Assert.Contains(Engine.Active(), go => go.name == "AddBuffLabel(Clone)" && go.GetComponent<UILabel>().text == "105斤0两重");
         Assert.Equal((money + 105 + 100).ToString(), Play.Saved("SaveData.xml", "GoldCount"));
         Assert.Equal(205, Panel().Star);
-        Assert.Equal(0, Slider("BG"));
+        Assert.Equal(0, Play.Slider("BG"));
         Assert.Contains(Engine.Active(), go => go.name == "AddScoreLabel(Clone)" && go.GetComponent<UILabel>().text == "+100");
     }
 }

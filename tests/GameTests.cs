@@ -3,11 +3,6 @@ using Xunit;
 
 public class GameTests
 {
-    static bool MusicPlays()
-    {
-        return GameObject.Find("Main Camera").GetComponent<AudioSource>().isPlaying;
-    }
-
     [Fact]
     public void PlayStartsWithTheChosenCharacterHisSpeedAndAFreshPanel()
     {
@@ -15,10 +10,10 @@ public class GameTests
         Play.StartGame();
         Assert.Equal("Ship_5(Clone)", Play.Ship().name);
         Assert.Equal(1.3f, Play.Ship().GetComponent<PlayerController>().speedParameter);
-        Assert.Equal(0.6f, GameObject.Find("HPBG").GetComponent<UISlider>().value);
-        Assert.Equal(0f, GameObject.Find("BG").GetComponent<UISlider>().value);
+        Assert.Equal(0.6f, Play.Slider("HPBG"));
+        Assert.Equal(0f, Play.Slider("BG"));
         Assert.Equal("60000", Play.Label("StarLabel"));
-        Assert.True(MusicPlays());
+        Assert.True(Play.MusicPlays());
         Engine.Wait(1);
         Assert.Equal("0:1", Play.Label("TimeLabel"));
         Engine.Wait(1);
@@ -36,7 +31,7 @@ public class GameTests
         }
         Play.Save("Options.xml", "Music", "1");
         Play.Open("Game");
-        Assert.False(MusicPlays());
+        Assert.False(Play.MusicPlays());
     }
 
     [Fact]
@@ -97,7 +92,7 @@ public class GameTests
         Assert.Empty(GameObject.FindGameObjectsWithTag("missile"));
         Assert.Empty(GameObject.FindGameObjectsWithTag("reward"));
         Assert.False(GameObject.Find("Joystick").GetComponent<ETCJoystick>().visible);
-        Assert.False(MusicPlays());
+        Assert.False(Play.MusicPlays());
         Assert.False(Play.Shown("EndPanel"));
 
         Engine.Wait(1);

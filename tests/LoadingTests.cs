@@ -9,7 +9,7 @@ public class LoadingTests
         Play.Load("01");
         Engine.Wait(0.98f);
         Assert.InRange(int.Parse(Play.Label("LoadText").TrimEnd('%')), 49, 50);
-        Assert.Equal(0.5f, GameObject.Find("LogoAndLoadBG").GetComponent<UISlider>().value, 2);
+        Assert.Equal(0.5f, Play.Slider("LogoAndLoadBG"), 2);
         Engine.Wait(0.9f);
         Assert.InRange(int.Parse(Play.Label("LoadText").TrimEnd('%')), 94, 95);
     }

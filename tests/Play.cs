@@ -84,6 +84,16 @@ static class Play
         return GameObject.Find(name).GetComponent<UILabel>().text;
     }
 
+    public static float Slider(string name)
+    {
+        return GameObject.Find(name).GetComponent<UISlider>().value;
+    }
+
+    public static bool MusicPlays()
+    {
+        return GameObject.Find("Main Camera").GetComponent<AudioSource>().isPlaying;
+    }
+
     public static bool Shown(string name)
     {
         return GameObject.Find(name) != null;

@@ -4,11 +4,6 @@ using Xunit;
 
 public class StartScreenTests
 {
-    static bool MusicPlays()
-    {
-        return GameObject.Find("Main Camera").GetComponent<AudioSource>().isPlaying;
-    }
-
     [Fact]
     public void FirstRunWritesTheSaveFilesAndLeavesAnExistingOne()
     {
@@ -21,7 +16,7 @@ public class StartScreenTests
         Assert.Equal("60000", Play.Saved("SaveData.xml", "GoldCount"));
         Assert.Equal("1", Play.Saved("SaveData.xml", "ID5"));
         Assert.Equal("1", Play.Saved("Options.xml", "Music"));
-        Assert.False(MusicPlays());
+        Assert.False(Play.MusicPlays());
         Assert.True(Play.Shown("SoundClose_btn"));
     }
 
@@ -53,10 +48,10 @@ public class StartScreenTests
         Assert.True(Play.Shown("Sound_btn_Close"));
         Engine.Click("Music_btn");
         Assert.Equal("1", Play.Saved("Options.xml", "Music"));
-        Assert.False(MusicPlays());
+        Assert.False(Play.MusicPlays());
         Engine.Click("Music_btn_Close");
         Assert.Equal("0", Play.Saved("Options.xml", "Music"));
-        Assert.True(MusicPlays());
+        Assert.True(Play.MusicPlays());
         Engine.Click("Music_btn");
 
         Engine.Click("Close");
@@ -70,16 +65,16 @@ public class StartScreenTests
     public void SoundButtonMutesSoundAndMusicTogether()
     {
         Play.Load("Start");
-        Assert.True(MusicPlays());
+        Assert.True(Play.MusicPlays());
         Engine.Click("Sound_btn");
         Assert.Equal("1", Play.Saved("Options.xml", "Sound"));
         Assert.Equal("1", Play.Saved("Options.xml", "Music"));
-        Assert.False(MusicPlays());
+        Assert.False(Play.MusicPlays());
         Assert.True(Play.Shown("SoundClose_btn"));
         Engine.Click("SoundClose_btn");
         Assert.Equal("0", Play.Saved("Options.xml", "Sound"));
         Assert.Equal("0", Play.Saved("Options.xml", "Music"));
-        Assert.True(MusicPlays());
+        Assert.True(Play.MusicPlays());
         Assert.True(Play.Shown("Sound_btn"));
     }
 
