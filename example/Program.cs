@@ -6,6 +6,7 @@ using UnityEngine.SceneManagement;
 
 SceneManager.LoadScene("01");
 Engine.Frame();
+Engine.Frame();
 Show();
 string line;
 while ((line = Console.ReadLine()) != null)
@@ -36,16 +37,33 @@ while ((line = Console.ReadLine()) != null)
         Console.WriteLine("commands: click NAME | key A | key Space | stick H V | wait SECONDS");
         continue;
     }
+    // 与 Unity 一样, 新场景在它的第一帧之后才画出来
+    if (Engine.SceneLoaded)
+    {
+        Engine.Frame();
+    }
     Show();
 }
 
-// 屏幕: 场景名, 激活的文字和滑条, 能点的按钮, 音乐, 听到的声音
+// 屏幕: 场景名, 激活的文字和滑条, 场上带标签的物体, 能点的按钮, 音乐, 听到的声音
 static void Show()
 {
     Console.WriteLine("== " + Engine.SceneName);
     string buttons = "";
+    string[] tags = { "Player", "missile", "goldFish", "reward", "speedBuff", "rotateBuff", "hp" };
     foreach (GameObject go in Engine.Active())
     {
+        if (Array.IndexOf(tags, go.tag) >= 0)
+        {
+            Transform t = go.GetComponent<Transform>();
+            string where = go.tag + " " + go.name + ": " + (int)Math.Round(t.position.x) + ", " + (int)Math.Round(t.position.z);
+            if (go.tag == "Player")
+            {
+                Vector3 ahead = t.rotation * Vector3.forward;
+                where += " facing " + ((int)Math.Round(Math.Atan2(ahead.x, ahead.z) * 180 / Math.PI) + 360) % 360;
+            }
+            Console.WriteLine(where);
+        }
         UILabel label = go.GetComponent<UILabel>();
         UISlider slider = go.GetComponent<UISlider>();
         UIEventListener listener = go.GetComponent<UIEventListener>();

@@ -16,7 +16,7 @@ namespace UnityEngine
     {
         // 存档目录: ~/.config/unity3d/Game, 宿主和测试可以在加载场景前改掉
         public static string persistentDataPath { get; set; } = Directory.CreateDirectory(
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "unity3d", "Game")).FullName;
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "unity3d", "Game")).FullName;
     }
 
     public static class Resources

@@ -41,6 +41,9 @@ namespace UnityEngine
 
         public static string SceneName { get; private set; }
 
+        // 上一帧结束时加载了新场景
+        public static bool SceneLoaded { get; private set; }
+
         // 场景中激活的物体, 父物体在前, 按创建顺序
         public static List<GameObject> Active()
         {
@@ -97,6 +100,7 @@ namespace UnityEngine
         public static void Frame()
         {
             time += Time.deltaTime;
+            SceneLoaded = false;
             foreach (MonoBehaviour b in Behaviours())
             {
                 if (!b.started && b.gameObject.activeInHierarchy)
@@ -337,6 +341,7 @@ namespace UnityEngine
             touching.Clear();
             Scenes.Build(scene);
             SceneName = scene;
+            SceneLoaded = true;
             foreach (GameObject root in roots.ToArray())
             {
                 Wake(root);
