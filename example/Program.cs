@@ -6,7 +6,6 @@ using UnityEngine.SceneManagement;
 
 SceneManager.LoadScene("01");
 Engine.Frame();
-Engine.Frame();
 Show();
 string line;
 while ((line = Console.ReadLine()) != null)
@@ -37,17 +36,17 @@ while ((line = Console.ReadLine()) != null)
         Console.WriteLine("commands: click NAME | key A | key Space | stick H V | wait SECONDS");
         continue;
     }
-    // 与 Unity 一样, 新场景在它的第一帧之后才画出来
-    if (Engine.SceneLoaded)
-    {
-        Engine.Frame();
-    }
     Show();
 }
 
 // 屏幕: 场景名, 激活的文字和滑条, 场上带标签的物体, 能点的按钮, 音乐, 听到的声音
 static void Show()
 {
+    // 与 Unity 一样, 新场景在它的第一帧之后才画出来
+    if (Engine.SceneLoaded)
+    {
+        Engine.Frame();
+    }
     Console.WriteLine("== " + Engine.SceneName);
     string buttons = "";
     string[] tags = { "Player", "missile", "goldFish", "reward", "speedBuff", "rotateBuff", "hp" };
