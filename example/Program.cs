@@ -22,14 +22,15 @@ while ((line = Console.ReadLine()) != null)
     {
         Engine.Press(key);
     }
-    else if (word.Length == 3 && word[0] == "stick")
+    else if (word.Length == 3 && word[0] == "stick" && float.TryParse(word[1], CultureInfo.InvariantCulture, out float h)
+        && float.TryParse(word[2], CultureInfo.InvariantCulture, out float v))
     {
-        ETCInput.Hold(float.Parse(word[1], CultureInfo.InvariantCulture), float.Parse(word[2], CultureInfo.InvariantCulture));
+        ETCInput.Hold(h, v);
         Engine.Frame();
     }
-    else if (word.Length == 2 && word[0] == "wait")
+    else if (word.Length == 2 && word[0] == "wait" && float.TryParse(word[1], CultureInfo.InvariantCulture, out float seconds))
     {
-        Engine.Wait(float.Parse(word[1], CultureInfo.InvariantCulture));
+        Engine.Wait(seconds);
     }
     else
     {
