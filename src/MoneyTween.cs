@@ -29,7 +29,7 @@ public class MoneyTween : MonoBehaviour {
         {
             if (Input.touchCount > 0 || Input.GetMouseButtonDown(0))
             {
-                getFinalChangeVale();
+                getFinalChangeValue();
             }
         }
     }
@@ -66,7 +66,7 @@ public class MoneyTween : MonoBehaviour {
             }
             else
             {
-                Invoke("getFinalChangeVale", singleLiftTime * i);
+                Invoke("getFinalChangeValue", singleLiftTime * i);
             }
         }
     }
@@ -77,7 +77,7 @@ public class MoneyTween : MonoBehaviour {
         curLB.text = curPoint.ToString();
     }
 
-    void getFinalChangeVale()
+    void getFinalChangeValue()
     {
         CancelInvoke("changeValue");
         curLB.text = totalpoint.ToString();

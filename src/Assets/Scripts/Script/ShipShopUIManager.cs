@@ -24,7 +24,7 @@ public class ShipShopUIManager : MonoBehaviour
     }
 
     //创建商品
-    public void CrteaShipShopItem()
+    public void CreatShipShopItem()
     {
         m_transform = gameObject.GetComponent<Transform>();
         ui_ShopLeftBtn = m_transform.Find("ShopLeftBtn").gameObject;

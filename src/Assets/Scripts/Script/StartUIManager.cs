@@ -112,7 +112,7 @@ public class StartUIManager : MonoBehaviour
     //打开商店界面
     private void ShopUIOpen(GameObject go)
     {
-        m_ShopPanel.GetComponent<ShipShopUIManager>().CrteaShipShopItem();  //从XMl中加载数据
+        m_ShopPanel.GetComponent<ShipShopUIManager>().CreatShipShopItem();  //从XMl中加载数据
         m_ShopPanel.SetActive(true);
         m_Home_btn.SetActive(true);
 
