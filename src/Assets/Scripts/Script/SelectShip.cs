@@ -6,7 +6,7 @@ public class SelectShip : MonoBehaviour
 {
     private Transform m_transform;
     private GameObject m_selectLeftbtn;
-    private GameObject m_selectRithgbtn;
+    private GameObject m_selectRightbtn;
 
     private int index;
 
@@ -20,13 +20,13 @@ public class SelectShip : MonoBehaviour
 
         m_transform = GetComponent<Transform>();
         m_selectLeftbtn = m_transform.Find("SelectLeftBtn").gameObject;
-        m_selectRithgbtn = m_transform.Find("SelectRightBtn").gameObject;
+        m_selectRightbtn = m_transform.Find("SelectRightBtn").gameObject;
 
         FindPlayShip();
         SelectShipShopItem();
 
         UIEventListener.Get(m_selectLeftbtn).onClick = SelectShipLeftButton;
-        UIEventListener.Get(m_selectRithgbtn).onClick = SelectShipRightButton;
+        UIEventListener.Get(m_selectRightbtn).onClick = SelectShipRightButton;
 
 
     }
@@ -131,7 +131,7 @@ public class SelectShip : MonoBehaviour
     private void SelectLRbtnSetActive(bool left, bool right)
     {
         m_selectLeftbtn.SetActive(left);
-        m_selectRithgbtn.SetActive(right);
+        m_selectRightbtn.SetActive(right);
     }
 
     //选人按钮事件
