@@ -16,7 +16,7 @@ public class BuffSpeed : MonoBehaviour
     void Start()
     {
        playerController = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
-        material = playerController.GetComponent<Transform>().Find("Trail").GetComponent<TrailRenderer>(); ;
+        material = playerController.GetComponent<Transform>().Find("Trail").GetComponent<TrailRenderer>();
          buff = xmlManager.GetBuffItem("1");
         playerSpeed = playerController.speedParameter;
         speed = buff.Speed;

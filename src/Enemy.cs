@@ -53,7 +53,7 @@ public class Enemy : MonoBehaviour {
         {
         Vector3 pos = this.gameObject.GetComponent<Transform>().position;
         pos.y = 0;
-        GameObject fish = Instantiate(m_GoldFish, pos, Quaternion.identity) as GameObject;
+        GameObject fish = Instantiate(m_GoldFish, pos, Quaternion.identity);
         Destroy(fish, 30);
         float scale = RandomGoldFishScale();
         Vector3 vec = new Vector3(scale * 1.4f, scale, scale);
@@ -73,28 +73,23 @@ public class Enemy : MonoBehaviour {
         float change = Random.Range(1f, 100f);
         if (change < 1.5)
         {
-            float bigScale = Random.Range(1.8f, 2f);
-            return bigScale;
+            return Random.Range(1.8f, 2f);
         }
         else if (change >= 1.5 && change < 5)
         {
-            float scale1 = Random.Range(1.6f, 1.8f);
-            return scale1;
+            return Random.Range(1.6f, 1.8f);
         }
         else if (change >= 5 && change <15)     
         {
-            float scale2 = Random.Range(1.4f, 1.6f);
-            return scale2;
+            return Random.Range(1.4f, 1.6f);
         }
         else if (change >= 15 && change < 30)
         {
-            float scale3= Random.Range(1f, 1.4f);
-            return scale3;
+            return Random.Range(1f, 1.4f);
         }
         else//<=100
         {
-            float scale4 = Random.Range(0.6f, 1f);
-             return scale4;
+            return Random.Range(0.6f, 1f);
         }
     }
 }

@@ -29,7 +29,7 @@ public class MissileManager : MonoBehaviour
             Debug.Log("...");
             Vector3 pos = m_StartCreat[i].GetComponent<Transform>().position;
             pos.y = 0;
-            GameObject fish = Instantiate(m_fish, m_StartCreat[i].GetComponent<Transform>().position, Quaternion.identity) as GameObject;
+            GameObject fish = Instantiate(m_fish, m_StartCreat[i].GetComponent<Transform>().position, Quaternion.identity);
             fish.GetComponent<Transform>().position = pos;
         }
     }
@@ -60,7 +60,7 @@ public class MissileManager : MonoBehaviour
             Debug.Log("...");
             Vector3 pos = m_CreatMissilePoint[i].GetComponent<Transform>().position;
             pos.y = 0;
-            GameObject fish = Instantiate(m_fish, m_CreatMissilePoint[i].GetComponent<Transform>().position, Quaternion.identity) as GameObject;
+            GameObject fish = Instantiate(m_fish, m_CreatMissilePoint[i].GetComponent<Transform>().position, Quaternion.identity);
             fish.GetComponent<Transform>().position = pos;
         }
     }
@@ -70,7 +70,7 @@ public class MissileManager : MonoBehaviour
         int n = Random.Range(0, m_CreatMissilePoint.Length);
         Vector3 pos = m_CreatMissilePoint[n].GetComponent<Transform>().position;
         pos.y = 0;
-        GameObject fish = Instantiate(m_fish, m_CreatMissilePoint[n].GetComponent<Transform>().position, Quaternion.identity) as GameObject;
+        GameObject fish = Instantiate(m_fish, m_CreatMissilePoint[n].GetComponent<Transform>().position, Quaternion.identity);
         fish.GetComponent<Transform>().position = pos;              
     }
 

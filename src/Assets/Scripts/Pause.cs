@@ -7,8 +7,8 @@ public class Pause : MonoBehaviour
     private GameUIManager go_GameUIManager;
 	// Use this for initialization
 	void Start () {
-	    go_Pause_btn = gameObject.gameObject.GetComponent<Transform>().Find("Pause_btn").gameObject;
-	    go_Play_btn = gameObject.gameObject.GetComponent<Transform>().Find("Play_btn").gameObject;
+	    go_Pause_btn = gameObject.GetComponent<Transform>().Find("Pause_btn").gameObject;
+	    go_Play_btn = gameObject.GetComponent<Transform>().Find("Play_btn").gameObject;
 	    go_GameUIManager = GameObject.Find("UI Root").GetComponent<GameUIManager>();
 	    go_Pause_btn.SetActive(true);
 	    go_Play_btn.SetActive(false);

@@ -201,7 +201,7 @@ public class PlayerController : MonoBehaviour
             AddScore(score); //金市贡献
             //鱼重量转换
             int fishWeight = (int)(weight*100);
-            weight = (float)(fishWeight * 1.00)/100;
+            weight = fishWeight / 100f;
             string a;
             if(weight < 0.1)
             {
@@ -236,7 +236,7 @@ public class PlayerController : MonoBehaviour
 
     public void AddScore(int score)
     {
-        string a = moneyAndScore.GetMoney().ToString();
+        moneyAndScore.GetMoney();
         moneyAndScore.AddMoney(score);
         
         go_GameUiManager.Star += score;
@@ -252,15 +252,14 @@ public class PlayerController : MonoBehaviour
             sound.Play(); //发出声音
         }
         
-        GameObject o1 = Instantiate(m_GetEat, obj.gameObject.GetComponent<Transform>().position, Quaternion.identity);//生成吃东西特效
+        GameObject o1 = Instantiate(m_GetEat, obj.GetComponent<Transform>().position, Quaternion.identity);//生成吃东西特效
         Destroy(o1, 2); //删除吃东西特效
   
     }
 
     public void ShowTips(GameObject template, string content, Vector3 _localpos)
     {
-        Vector3 _position = new Vector3(0, 0, 0);
-        GameObject scoreCreat = Instantiate(template, _position, Quaternion.identity, m_AddScorePanel.GetComponent<Transform>());
+        GameObject scoreCreat = Instantiate(template, Vector3.zero, Quaternion.identity, m_AddScorePanel.GetComponent<Transform>());
         scoreCreat.GetComponent<Transform>().localPosition = _localpos;
         scoreCreat.GetComponent<UILabel>().text = content;
         Destroy(scoreCreat, 2);

@@ -55,20 +55,20 @@ public class RewardManager : MonoBehaviour
         if (atReward < maxReward) //如果生成的反光牌大于6就不生成
         {
             Vector3 _position = new Vector3(Random.Range(-579, 662), 20, Random.Range(-383, 453)); //随机位置
-            GameObject temp = Instantiate(m_Reward, _position, Quaternion.identity, gameObject.GetComponent<Transform>());
+            Instantiate(m_Reward, _position, Quaternion.identity, gameObject.GetComponent<Transform>());
             atReward++;
         }
 
         if (atSpeedReward < maxSpeedReward) //如果生成的香蕉大于1就不生成
         {
             Vector3 _position = new Vector3(Random.Range(-579, 662), 20, Random.Range(-383, 453)); //随机位置
-            GameObject temp = Instantiate(m_SpeedReward, _position, Quaternion.identity, gameObject.GetComponent<Transform>());
+            Instantiate(m_SpeedReward, _position, Quaternion.identity, gameObject.GetComponent<Transform>());
             atSpeedReward++;
         }
         if (atRotateReward < maxRotateReward) //如果生成的糖果大于1就不生成
         {
             Vector3 _position = new Vector3(Random.Range(-579, 662), 20, Random.Range(-383, 453)); //随机位置
-            GameObject temp = Instantiate(m_RotateReward, _position, Quaternion.identity, gameObject.GetComponent<Transform>());
+            Instantiate(m_RotateReward, _position, Quaternion.identity, gameObject.GetComponent<Transform>());
             atRotateReward++;
         }
     }
@@ -80,8 +80,8 @@ public class RewardManager : MonoBehaviour
         if (atheart < maxheart) //如果生成的心大于1就不生成
         {
             Vector3 _position = new Vector3(Random.Range(-579, 662), 20, Random.Range(-383, 453)); //随机位置
-            GameObject temp = Instantiate(m_heart, _position, Quaternion.identity, gameObject.GetComponent<Transform>());
-            atheart++; ;
+            Instantiate(m_heart, _position, Quaternion.identity, gameObject.GetComponent<Transform>());
+            atheart++;
         }
 
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml;
-using System.Xml.Serialization;
 using UnityEngine;
 
 public class ShipShopUIManager : MonoBehaviour
