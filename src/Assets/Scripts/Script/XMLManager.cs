@@ -155,11 +155,11 @@ public class XMLManager
         return xmlNodeList;
     }
 
-    public XmlNodeList ReturnStaticXmlNodeList(string pathXml,string paragraph)
+    public XmlNodeList ReturnStaticXmlNodeList(string xmlContent,string paragraph)
     {
         XmlDocument xmlDoc = new XmlDocument();
         xmlDoc.XmlResolver = null;
-        xmlDoc.LoadXml(pathXml);
+        xmlDoc.LoadXml(xmlContent);
         XmlNodeList xmlNodeList = xmlDoc.SelectSingleNode(paragraph).ChildNodes;
         return xmlNodeList;
     }
