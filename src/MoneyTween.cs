@@ -54,7 +54,7 @@ public class MoneyTween : MonoBehaviour {
         curLB = GetComponent<UILabel>();
         Debug.Log(curLB.name);
 
-        float singleLiftTime = 0.05f;
+        float singleLiftTime = spaceTime;
         int changeTime = (int)(liftTime / singleLiftTime);
         perPoint = totalpoint / changeTime;
 
